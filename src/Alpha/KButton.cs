@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Alpha {
+    public class KButton : KGUI {
+        public static AudioClip ClickDefaultSfx;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alpha {
+    /// <summary>
+    /// The base of the GUI's widgets.
+    /// </summary>
+    public class KGUI : ActionObject {
+    }
+}

@@ -1,0 +1,8 @@
+public enum DeviceFamily {
+    Unknown,
+    HdReady,
+    FullHd,
+    iPhone4,
+    iPhone5,
+    iPhone6
+}
