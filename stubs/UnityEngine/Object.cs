@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine: objects, components and their messages. No rendering.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
     public class Object {
