@@ -112,7 +112,7 @@ public class AchievementView : KGUI {
         _description.Color = Color.white;
         // The description text is a format string whose {0} receives the achievement's Count
         // formatted as money.
-        _description.Text = string.Format(LangLibrary.GetText(achievement.Desctiption), Help.FormatMoney(achievement.Count));
+        _description.Text = string.Format(LangLibrary.GetText(achievement.Description), Help.FormatMoney(achievement.Count));
         _description.Load();
 
         #endregion

@@ -27,7 +27,7 @@ namespace Alpha {
             get { return "Achievement." + Name; }
         }
 
-        public string Desctiption {
+        public string Description {
             get { return "Achievement." + Name + ".Description"; }
         }
     }
