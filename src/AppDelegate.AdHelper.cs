@@ -8,7 +8,6 @@ using TouchScript.Gestures;
 using uxLib.Ads;
 
 using uxGameCenter = uxLib.GameCenter.uxGameCenter;
-using uxAvailability = uxLib.InAppPurchases.uxIapManager;
 using uxAppodeal = uxLib.Ads.uxAppodeal;
 
 /// <summary>

@@ -14,7 +14,6 @@ using TouchScript.Gestures;
 using Object = UnityEngine.Object;
 
 using uxGameCenter = uxLib.GameCenter.uxGameCenter;
-using uxAvailability = uxLib.InAppPurchases.uxIapManager;
 using uxAppodeal = uxLib.Ads.uxAppodeal;
 
 public class AppDelegate : AppDelegateBase {
