@@ -171,8 +171,7 @@ public class AppDelegate : AppDelegateBase {
 	protected internal override void ApplicationResignActive() {
         SaveStates();
 
-        var localTime = DateTime.Now;
-        var date = localTime;
+        var date = DateTime.Now;
         // Before 4:00 the reminder is set for noon today. Otherwise it is set for noon tomorrow.
         // For example, leaving at 2:00 gives 12:00 the same day, and leaving at 15:00 gives 12:00
         // the next day.
